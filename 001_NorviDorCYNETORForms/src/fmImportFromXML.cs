@@ -126,9 +126,8 @@ namespace NorviDor.CYNETOR.Forms
                     File.Delete(path);
 
                     // The matching zip is assumed to sit beside the xml under the same name, e.g.
-                    // "update.xml" gives "update.zip". Replace acts on every ".xml" in the full
-                    // path, not only the extension.
-                    path = path.Replace(".xml", ".zip");
+                    // "update.xml" gives "update.zip".
+                    path = Path.ChangeExtension(path, ".zip");
 
                     if (File.Exists(path))
                         File.Delete(path);
@@ -493,9 +492,9 @@ namespace NorviDor.CYNETOR.Forms
 
                         var entry = zip1[model.Filename];
 
-                        // One stream is reused for every photo. It is cleared only after a
-                        // successful save, so if a row fails or its drug is not found, the bytes
-                        // carry over into the next extraction.
+                        // One stream is reused for every photo; it is emptied before each
+                        // extraction, so a row that failed leaves no bytes behind.
+                        mystream.SetLength(0);
                         entry.Extract(mystream);
 
                         img = Image.FromStream(mystream);
@@ -516,8 +515,6 @@ namespace NorviDor.CYNETOR.Forms
                         model2.SmartSave();
 
                         Application.DoEvents();
-
-                        mystream.SetLength(0);
                     }
                     catch (Exception x)
                     {

@@ -125,6 +125,40 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void A_zip_entry_that_is_not_a_picture_leaves_the_next_photos_whole()
+        {
+            Sql("insert into drug (id, code, name, austr) values (1, 'A1', 'One', '111'), (2, 'B2', 'Two', '222'), (3, 'C3', 'Three', '333')");
+            var zip = Path.Combine(folder, "photos.zip");
+
+            using (var file = new ZipFile())
+            {
+                file.AddEntry("111.jpg", "not a picture");
+                file.AddEntry("222.png", Picture());
+                file.AddEntry("333.png", Picture());
+                file.Save(zip);
+            }
+
+            Click(Open(), "buttonAdv1", zip);
+
+            Assert.Equal("B2,C3", Scalar("select group_concat(code order by code) from drug where haspmpimg = 1"));
+        }
+
+        [Fact]
+        public void Monthly_update_deletes_the_zip_beside_the_xml_only()
+        {
+            var xml = WriteDrugFile(Path.Combine(Directory.CreateDirectory(Path.Combine(folder, "feed.xml.d")).FullName, "update.xml"));
+            var besideZip = Path.ChangeExtension(xml, ".zip");
+            var otherZip = Path.Combine(Directory.CreateDirectory(Path.Combine(folder, "feed.zip.d")).FullName, "update.zip");
+            File.WriteAllText(besideZip, "");
+            File.WriteAllText(otherZip, "");
+
+            Click(Open(), "btnImportMonthlyDrugUpdate", xml);
+
+            Assert.False(File.Exists(besideZip));
+            Assert.True(File.Exists(otherZip));
+        }
+
+        [Fact]
         public void Medicine_file_adds_unknown_codes_and_renames_known_ones()
         {
             Sql("insert into drug (id, code, name) values (7, 'A1', 'Old name')");
