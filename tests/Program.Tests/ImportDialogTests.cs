@@ -253,6 +253,10 @@ namespace Program.Tests
                 }
             };
 
+            // Mono's file dialog opens in the folder it remembers from an earlier run, which may be gone.
+            var dialog = (FileDialog)typeof(fmImportFromXML).GetField("openFileDialog1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            dialog.InitialDirectory = Path.GetDirectoryName(file);
+
             prepare?.Invoke(form);
             timer.Start();
             ((Button)Find(form, button)).PerformClick();
