@@ -105,10 +105,15 @@ namespace NorviDor.CYNETOR.Forms
                 EventUtils.Add(string.Format("Importing drugs ({0})", openFileDialog1.FileName), Consts.CATEGORY_SYSTEM, Consts.ACT_IMPORT_DRUG, PPPSettings.UserSettings.CurrentUser);
 
                 // With "Only update DRUG APN" ticked the drug table is skipped entirely and only
-                // barcodes are imported; the APN step below runs in every case.
+                // barcodes are imported; the APN step below runs unless the drug import failed,
+                // which keeps the files and closes the form as the format checks above do.
                 if (!pOnlyUpdateDrugAPN.Checked)
                 {
-                    Import(set, pUpdateWholeDrugFiles.Checked);
+                    if (!Import(set, pUpdateWholeDrugFiles.Checked))
+                    {
+                        this.Dispose();
+                        return;
+                    }
                 }
 
                 ImportDrugAPN(set);
@@ -233,7 +238,7 @@ namespace NorviDor.CYNETOR.Forms
         /// Walks every row of the "drug" table. A code that is not yet in the database creates a
         /// new drug with a fresh id; an existing code is refreshed only when isUpdateExisting is
         /// true, otherwise it is left untouched. Any exception stops the whole loop, is shown to
-        /// the user, and the return value stays true.
+        /// the user, and the return value is false.
         /// </summary>
         private bool Import(DataSet drugDataSet, bool isUpdateExisting)
         {
@@ -404,6 +409,7 @@ namespace NorviDor.CYNETOR.Forms
             catch (System.Exception ex)
             {
                 System.Windows.Forms.MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                result = false;
             }
 
             fmSplash.Dispose();
@@ -499,7 +505,10 @@ namespace NorviDor.CYNETOR.Forms
 
                         img = Image.FromStream(mystream);
 
+                        var previous = pictureBox1.Image;
                         pictureBox1.Image = img;
+                        if (previous != null)
+                            previous.Dispose();
                         pictureBox1.Refresh();
                         lbDrugName.Text = drug.Name;
 
@@ -523,8 +532,8 @@ namespace NorviDor.CYNETOR.Forms
                 }
             }
 
-            // Only the last decoded image is disposed here; earlier ones are replaced in the
-            // picture box on each pass.
+            // Each earlier image was disposed when the next replaced it in the picture box; the
+            // last one is disposed here.
             if (img != null)
                 img.Dispose();
 

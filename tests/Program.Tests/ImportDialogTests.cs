@@ -98,7 +98,7 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void Monthly_update_rejects_an_empty_or_foreign_file()
+        public void Monthly_update_rejects_an_empty_or_foreign_file_and_keeps_a_file_that_fails()
         {
             var empty = Path.Combine(folder, "empty.xml");
             var foreign = Path.Combine(folder, "foreign.xml");
@@ -107,6 +107,14 @@ namespace Program.Tests
 
             Assert.Equal(new[] { "Can not read data from xml file" }, Click(Open(), "btnImportMonthlyDrugUpdate", empty));
             Assert.Equal(new[] { "Incorrect xml format for drug data" }, Click(Open(), "btnImportMonthlyDrugUpdate", foreign));
+
+            var set = new DataSet();
+            set.Tables.Add("drug").Columns.Add("code");
+            set.Tables["drug"].Rows.Add("C3");
+            set.WriteXml(empty, XmlWriteMode.WriteSchema);
+
+            Assert.DoesNotContain("Import complete!", Click(Open(), "btnImportMonthlyDrugUpdate", empty));
+            Assert.True(File.Exists(empty));
         }
 
         [Fact]
