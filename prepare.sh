@@ -13,5 +13,5 @@ service mariadb start
 
 for db in norvidor norvidor_test; do
     mysql -e "create database if not exists $db; create user if not exists norvidor@localhost identified by 'norvidor'; grant all on $db.* to norvidor@localhost;"
-    mysql $db < 001_NorviDorCYNETORForms/schema.sql
+    mysql $db < NorviDor.CYNETOR.Forms/schema.sql
 done
