@@ -41,8 +41,7 @@ namespace CommLink
 
                     byte[] rb = wc.UploadValues(uri, "POST", os);
                     // The response bytes are decoded as UTF-8 and logged at Debug level.
-                    String s = encoding.GetString(rb);
-                    logger.Debug(s);
+                    logger.Debug(encoding.GetString(rb));
                 }
             }
             catch (Exception ex)

@@ -262,15 +262,15 @@ namespace NorviDor.CYNETOR.Forms
 
                     lbDrugName.Text = string.Format("Checking {0}/{1} - {2}", fmSplash.Value, max, row["dname"].ToString());
 
-                    var model = Drug.FindByCode2(row["code"].ToString());
+                    var drug = Drug.FindByCode2(row["code"].ToString());
 
-                    if (model == null)
+                    if (drug == null)
                     {
                         logger.Trace("new drug {0}", row["dname"].ToString());
 
                         fmSplash.Label = string.Format("Importing drug {0}...", row["dname"].ToString());
 
-                        var drug = new Drug();
+                        drug = new Drug();
 
                         drug.Code = row["code"].ToString();
 
@@ -340,8 +340,6 @@ namespace NorviDor.CYNETOR.Forms
                         logger.Trace("update drug {0}", row["dname"].ToString());
 
                         fmSplash.Label = string.Format("Update drug {0}...", row["dname"].ToString());
-
-                        var drug = model;
 
                         drug.Name = row["dname"].ToString();
 
