@@ -51,7 +51,7 @@ namespace NorviDor.CYNETOR.Forms
         private System.Data.DataSet set = new DataSet();
         private NorviDor.Forms.fmPopup fmSplash;
 
-        public delegate void UpdateUIDelegate(bool IsDataLoaded, bool b);
+        public delegate void UpdateUIDelegate(bool IsDataLoaded, bool IsImported);
 
         private void bnLoad_Click(object sender, EventArgs e)
         {
@@ -428,16 +428,16 @@ namespace NorviDor.CYNETOR.Forms
 
         /// <summary>
         /// Callback for the UpdateUIDelegate signature. It does nothing until loading has finished,
-        /// then closes the popup and the form with a success or failure message chosen by b.
+        /// then closes the popup and the form with a success or failure message chosen by IsImported.
         /// </summary>
-        private void UpdateUI(bool IsDataLoaded, bool b)
+        private void UpdateUI(bool IsDataLoaded, bool IsImported)
         {
             if (IsDataLoaded == true)	//checks that the inital loading from the database has taken place
             {
                 if (fmSplash != null)
                     fmSplash.Close();
 
-                if (b)
+                if (IsImported)
                 {
                     MessageBox.Show("Succeed to import drug data", "Info");
                     this.Close();
@@ -470,7 +470,7 @@ namespace NorviDor.CYNETOR.Forms
 
             logger.Trace("{0} drugs found", drugs.Length);
 
-            var dictDrug = new Dictionary<string, DrugImageFile>();
+            var imagesByAustr = new Dictionary<string, DrugImageFile>();
 
             // The first zip entry for each Austr wins; later entries with the same Austr are
             // ignored.
@@ -478,10 +478,10 @@ namespace NorviDor.CYNETOR.Forms
             {
                 foreach (ZipEntry entry in zip1.Entries)
                 {
-                    var model = new DrugImageFile(entry.FileName);
+                    var imageFile = new DrugImageFile(entry.FileName);
 
-                    if (!dictDrug.ContainsKey(model.Austr))
-                        dictDrug.Add(model.Austr, model);
+                    if (!imagesByAustr.ContainsKey(imageFile.Austr))
+                        imagesByAustr.Add(imageFile.Austr, imageFile);
                 }
 
                 foreach (DrugData drug in drugs)
@@ -490,11 +490,11 @@ namespace NorviDor.CYNETOR.Forms
                     {
                         // Drugs are matched to photos only by Austr; a drug whose Austr has no
                         // entry in the zip is skipped.
-                        if (!dictDrug.ContainsKey(drug.Austr)) continue;
+                        if (!imagesByAustr.ContainsKey(drug.Austr)) continue;
 
-                        var model = dictDrug[drug.Austr];
+                        var imageFile = imagesByAustr[drug.Austr];
 
-                        var entry = zip1[model.Filename];
+                        var entry = zip1[imageFile.Filename];
 
                         // One stream is reused for every photo; it is emptied before each
                         // extraction, so a row that failed leaves no bytes behind.
@@ -510,16 +510,16 @@ namespace NorviDor.CYNETOR.Forms
                         pictureBox1.Refresh();
                         lbDrugName.Text = drug.Name;
 
-                        var model2 = Drug.FindByCode2(drug.Code);
+                        var storedDrug = Drug.FindByCode2(drug.Code);
 
-                        if (model2 == null) continue;
+                        if (storedDrug == null) continue;
 
-                        model2.DrugPhotoName = model.Filename;
+                        storedDrug.DrugPhotoName = imageFile.Filename;
                         // The stored image is the raw extracted file bytes, not the decoded Image,
                         // and HasPMPImg marks the drug as having a photo.
-                        model2.Image = mystream.ToArray();
-                        model2.HasPMPImg = 1;
-                        model2.SmartSave();
+                        storedDrug.Image = mystream.ToArray();
+                        storedDrug.HasPMPImg = 1;
+                        storedDrug.SmartSave();
 
                         Application.DoEvents();
                     }
