@@ -34,14 +34,14 @@ namespace CommLink
 
                 using (WebClient wc = new WebClient())
                 {
-                    NameValueCollection os = new NameValueCollection();
+                    NameValueCollection form = new NameValueCollection();
                     // The JSON goes in a form field named "payload" and is sent as a URL-encoded
                     // form post, not as a raw JSON body.
-                    os["payload"] = json;
+                    form["payload"] = json;
 
-                    byte[] rb = wc.UploadValues(uri, "POST", os);
+                    byte[] response = wc.UploadValues(uri, "POST", form);
                     // The response bytes are decoded as UTF-8 and logged at Debug level.
-                    logger.Debug(encoding.GetString(rb));
+                    logger.Debug(encoding.GetString(response));
                 }
             }
             catch (Exception ex)
